@@ -1,0 +1,21 @@
+using UnityEngine;
+using System.Collections;
+
+public class TimedDisable : MonoBehaviour {
+
+	public float _delay = 1f;
+	/// <summary>
+	/// Each enable restarts the countdown, since deactivating the object stops its coroutines.
+	/// </summary>
+	void OnEnable()
+	{
+		StartCoroutine(timedAction(_delay));
+	}
+
+	IEnumerator timedAction(float m_delay)
+	{
+		yield return new WaitForSeconds(m_delay);
+		gameObject.SetActive(false);
+	}
+
+}
