@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GameConfigurations {
+
+	public const int UnlockedLevelsAtStart = 1;
+}
