@@ -37,10 +37,10 @@ public static class Host
 		if (registered) return;
 		registered = true;
 		Engine.AddScene("MainScreen", Scenes.MainScreen);
-		Engine.AddScene("ModeSelection", Scenes.ModeSelection);
+		Engine.AddScene("ModeSelection", Scenes.Menu);
 		Engine.AddScene("LevelSelection", Scenes.LevelSelection);
 		Engine.AddScene("GamePlay", Scenes.GamePlay);
-		Engine.AddScene("MainMenu", Scenes.MainMenu);
+		Engine.AddScene("MainMenu", Scenes.Menu);
 	}
 
 	/// <summary>One command of the player's, then one frame, and one more when a scene loaded (wait N runs N).</summary>

@@ -63,27 +63,17 @@ public static class Scenes
 		var main = menu.AddComponent<mainMenu>();
 		main.removeAds = Ui("RemoveAdsButton", canvas);
 		main.exitdialog = Ui("ExitDialog", canvas, false);
-	}
-
-	public static void ModeSelection()
-	{
-		Menu();
-	}
-
-	static GameObject Menu()
-	{
-		var canvas = Ui("Canvas", null);
-		Obj("UI_Manager").AddComponent<UI_Manager>().exitDialog = Ui("ExitDialog", canvas, false);
-		return canvas;
-	}
-
-	public static void MainMenu()
-	{
-		var canvas = Menu();
 		Obj("ButtonHelper").AddComponent<UIButtonHelper>();
 		Ui("RateUsDialog", canvas, false);
 		Ui("GameOverDialog", canvas, false);
 		Obj("Analytics").AddComponent<EventGenerator>().dd = Ui("EventsDropdown", canvas).AddComponent<Dropdown>();
+	}
+
+	/// <summary>ModeSelection and MainMenu: the template menu.</summary>
+	public static void Menu()
+	{
+		var canvas = Ui("Canvas", null);
+		Obj("UI_Manager").AddComponent<UI_Manager>().exitDialog = Ui("ExitDialog", canvas, false);
 	}
 
 	public static void LevelSelection()
