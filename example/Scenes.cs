@@ -290,8 +290,8 @@ public static class Scenes
 		fps.Resume = Ui("ResumeButton", pause);
 		fps.CompleteDilouge = Ui("CompleteDialog", canvas, false);
 		fps.FaildDilouge = failed;
-		fps.TimesUpSprite = Ui("TimesUp", failed);
-		fps.GameOverSprite = Ui("GameOver", failed);
+		fps.TimesUpSprite = Label("TimesUp", failed, "time's up").gameObject;
+		fps.GameOverSprite = Label("GameOver", failed, "game over").gameObject;
 		fps.RewardedVideoSeenDialouge = Ui("RewardedVideoDialog", canvas, false);
 		fps.Scope = Ui("Scope", canvas, false);
 		fps.CrossHairWhite = Ui("CrossHairWhite", canvas);

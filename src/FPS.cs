@@ -48,8 +48,8 @@ public class FPS : MonoBehaviour
 	public static bool running = false;
 	public static bool IsEnemyFront = false;
 	/// <summary>
-	/// Starts true and Update only clears it inside a branch that needs it already false, so the
-	/// rewarded-video dialog branch is never taken as written.
+	/// Starts true; the first frame that sees RewardedVideoSeen checks once for a loaded video and
+	/// clears it.
 	/// </summary>
 	bool checkRewardedVideoSeen = true;
 	public static bool failed = false;
@@ -155,16 +155,15 @@ public class FPS : MonoBehaviour
 		CurrentBulletText.text = CurrentBullet.ToString();
 		// Health sets RewardedVideoSeen when the hero dies and a reward is still offered; the
 		// reward handler also sets it, then clears failed.
-		if (RewardedVideoSeen) {
-			if (rewardedVideoLoaded && !checkRewardedVideoSeen) {
+		if (RewardedVideoSeen && checkRewardedVideoSeen) {
+			if (rewardedVideoLoaded) {
 				RewardedVideoSeenDialouge.gameObject.SetActive (true);
 				JoyStic.gameObject.SetActive (false);
 
-				checkRewardedVideoSeen = false;
 			} else {
 				failed = true;
 			}
-
+			checkRewardedVideoSeen = false;
 		}
 		if (failed) {
 			if (TimesUp) {
@@ -181,9 +180,7 @@ public class FPS : MonoBehaviour
 		// Equality is checked each frame, so the unlock is rewritten every frame while the count
 		// matches.
 		if (CurrentKills == levelSelection.TotalEnemies [PlayerPrefs.GetInt ("LevelNo") - 1]) {
-			// Writes LevelNo + 1 even if more levels were already unlocked, e.g. replaying level 2
-			// with 5 unlocked sets it to 3.
-			PlayerPrefs.SetInt ("UnLockedLevels", PlayerPrefs.GetInt ("LevelNo") + 1);
+			PlayerPrefs.SetInt ("UnLockedLevels", Mathf.Max (PlayerPrefs.GetInt ("UnLockedLevels"), PlayerPrefs.GetInt ("LevelNo") + 1));
 			CompleteDilouge.gameObject.SetActive (true);
 			JoyStic.gameObject.SetActive (false);
 

@@ -18,12 +18,13 @@ namespace UnityEngine
 		public static bool quit;
 		public static int frameCount;
 		public static int loads;
+		internal static double clock;
 		static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
 		internal static object pendingLevel;
 		internal static bool loading;
 		static readonly List<Routine> routines = new List<Routine>();
 		static List<Action> later = new List<Action>();
-		static readonly List<KeyValuePair<GameObject, float>> doomed = new List<KeyValuePair<GameObject, float>>();
+		static readonly List<KeyValuePair<GameObject, double>> doomed = new List<KeyValuePair<GameObject, double>>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
 		public static void AddScene(string name, Action build)
@@ -41,7 +42,7 @@ namespace UnityEngine
 			pendingLevel = null;
 			quit = false;
 			Time.timeScale = 1;
-			Time.time = 0;
+			clock = 0;
 			Input.Reset();
 			Debug.Flush();
 			Debug.last = null;
@@ -57,7 +58,7 @@ namespace UnityEngine
 		{
 			frameCount++;
 			Time.deltaTime = fixedStep * Time.timeScale;
-			Time.time += Time.deltaTime;
+			clock += (double)fixedStep * Time.timeScale;
 			var due = later;
 			later = new List<Action>();
 			Physics.Step();
@@ -70,11 +71,11 @@ namespace UnityEngine
 			foreach (var b in live)
 				if (b.started && b.isActiveAndEnabled) Send(b, "Update");
 			foreach (var r in routines.ToArray())
-				if (!r.dead && r.frame < frameCount && Time.time + 0.0001f >= r.at && !Step(r)) r.dead = true;
+				if (!r.dead && r.frame < frameCount && clock + 1e-6 >= r.at && !Step(r)) r.dead = true;
 			routines.RemoveAll(r => r.dead);
 			foreach (var action in due) Try(action);
 			foreach (var d in doomed.ToArray())
-				if (Time.time + 0.0001f >= d.Value) { doomed.Remove(d); Kill(d.Key); }
+				if (clock + 1e-6 >= d.Value) { doomed.Remove(d); Kill(d.Key); }
 			Input.EndFrame();
 			if (pendingLevel != null) LoadNow();
 		}
@@ -127,7 +128,7 @@ namespace UnityEngine
 
 		internal static void Destroy(GameObject go, float delay)
 		{
-			doomed.Add(new KeyValuePair<GameObject, float>(go, Time.time + delay));
+			doomed.Add(new KeyValuePair<GameObject, double>(go, clock + delay));
 		}
 
 		static void Kill(GameObject go)
@@ -188,7 +189,7 @@ namespace UnityEngine
 			Try(() => more = r.body.MoveNext());
 			if (!more) return false;
 			var wait = r.body.Current as WaitForSeconds;
-			r.at = Time.time + (wait == null ? 0 : wait.seconds);
+			r.at = clock + (wait == null ? 0 : wait.seconds);
 			r.frame = frameCount;
 			return true;
 		}
@@ -199,7 +200,7 @@ namespace UnityEngine
 		public MonoBehaviour owner;
 		public IEnumerator body;
 		public string invoke;
-		public float at;
+		public double at;
 		public int frame;
 		public bool dead;
 	}
@@ -491,7 +492,7 @@ namespace UnityEngine
 
 		public static float deltaTime { get; internal set; }
 
-		public static float time { get; internal set; }
+		public static float time { get { return (float)Engine.clock; } }
 	}
 
 	public static class Application
