@@ -114,14 +114,15 @@ public static class Host
 		return float.Parse(text, CultureInfo.InvariantCulture);
 	}
 
-	/// <summary>One line of what the screen shows: the scene, the open dialogs and panels, the texts.</summary>
+	/// <summary>One line of what the screen shows: the scene, the open dialogs and panels, the rest of the screen's parts, the texts.</summary>
 	public static string Shows()
 	{
 		Debug.Flush();
 		var live = Engine.objects.Where(g => g.activeInHierarchy).ToList();
 		var open = live.Where(g => g.name.EndsWith("Dialog") || g.name.EndsWith("Panel")).Select(g => g.name).ToList();
+		var shown = live.Where(g => g.transform.parent != null && g.transform.parent.name == "Canvas" && !open.Contains(g.name) && g.GetComponent<Text>() == null).Select(g => g.name);
 		var texts = live.SelectMany(g => g.GetComponents<Text>()).Select(t => t.name + " \"" + t.text.Replace("\n", " ") + "\"");
 		return "[" + Application.loadedLevelName + (Time.timeScale == 0 ? ", time stopped" : "") + "] open: "
-			+ (open.Count == 0 ? "none" : string.Join(", ", open)) + " | " + string.Join(", ", texts);
+			+ (open.Count == 0 ? "none" : string.Join(", ", open)) + " | shows: " + string.Join(", ", shown) + " | " + string.Join(", ", texts);
 	}
 }

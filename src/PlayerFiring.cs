@@ -80,7 +80,7 @@ public class PlayerFiring : MonoBehaviour {
 				}
 
 
-				if (FPS.IsInJeep){
+				else if (FPS.IsInJeep){
 					GameObject BulleteInstance2 = Instantiate (Bulleteprefab, spoonerJeep.transform.position, spoonerJeep.transform.rotation) as GameObject; //Clone the gameObject Bullet. 
 					BulleteInstance2.GetComponent<Rigidbody>().AddForce(spoonerJeep.transform.forward* Speed);
 					BulleteInstance2.gameObject.GetComponent<EnemyBulletCollision>().FireFromHero = 1;
@@ -91,8 +91,8 @@ public class PlayerFiring : MonoBehaviour {
 					StartCoroutine (AfterTime (0.1f));
 					TotalBullets --;
 
-					if (!BikeCamera.gameObject.GetComponent<AudioSource>().isPlaying) {
-						BikeCamera.gameObject.GetComponent<AudioSource>().Play();
+					if (!JeepCamera.gameObject.GetComponent<AudioSource>().isPlaying) {
+						JeepCamera.gameObject.GetComponent<AudioSource>().Play();
 					}
 
 					FPS.CurrentBullet = TotalBullets;
@@ -107,7 +107,7 @@ public class PlayerFiring : MonoBehaviour {
 
 				}
 
-				if (FPS.IsInBike){
+				else if (FPS.IsInBike){
 					GameObject BulleteInstance2 = Instantiate (Bulleteprefab, spnoorBike.transform.position, spnoorBike.transform.rotation) as GameObject; //Clone the gameObject Bullet. 
 					BulleteInstance2.GetComponent<Rigidbody>().AddForce(spnoorBike.transform.forward* Speed);
 					BulleteInstance2.gameObject.GetComponent<EnemyBulletCollision>().FireFromHero = 1;

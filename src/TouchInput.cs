@@ -124,7 +124,7 @@ public class TouchInput : MonoBehaviour {
 			
 			//you know what, so update this touch again because it may well have changed if the 'TouchPhase' was not these three states
 			if(fingerId > -1)
-				_touch = touches[fingerId];
+				_touch = System.Array.Find(touches, t => t.fingerId == fingerId);
 		}	
 
 
