@@ -23,7 +23,7 @@ public static class Host
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null)
 		{
-			if (line.Trim().Length == 0 || line.StartsWith("#")) continue;
+			if (line.Trim().Length == 0) continue;
 			Console.WriteLine("> " + line);
 			try { Command(line); }
 			catch (Exception e) { Console.WriteLine("Cannot do '" + line + "': " + e.Message); }

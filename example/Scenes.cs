@@ -120,10 +120,11 @@ public static class Scenes
 		return paths;
 	}
 
-	/// <summary>A vehicle with its camera, shooting camera, gun, flash and the firing point that starts its ride.</summary>
-	static GameObject Vehicle(string name, string tag, float x, int type, float pointZ, GameObject[] flash, int flashSlot)
+	/// <summary>A vehicle with its camera, shooting camera, gun, flash and the firing point that starts its ride; the helicopter's body is a trigger, the area where the hero crouches.</summary>
+	static GameObject Vehicle(string name, string tag, float x, float radius, int type, float pointZ, GameObject[] flash, int flashSlot)
 	{
 		var vehicle = Obj(name).At(x, 0, 6, tag);
+		vehicle.Sphere(radius, type == 1);
 		vehicle.AddComponent<Health>();
 		vehicle.AddComponent<hoMove>();
 		var main = Obj(name + "MainCamera", vehicle);
@@ -193,8 +194,7 @@ public static class Scenes
 		levels.LevelPoint = Enumerable.Range(1, 6).Select(k => Obj("LevelPoint" + k).At(2 * k - 7, 0, 45)).ToArray();
 		levels.levelTextToDispaly = Label("BriefingText", begin);
 
-		var heli = Vehicle("Heli", "Helicoptor", -4, 1, 4, flash, 2);
-		heli.Sphere(3, true);
+		var heli = Vehicle("Heli", "Helicoptor", -4, 3, 1, 4, flash, 2);
 		var rotor = heli.AddComponent<Animation>();
 		rotor.clip = new AnimationClip { name = "Rotor" };
 		var helicoptor = heli.AddComponent<HeliCoptor>();
@@ -205,15 +205,13 @@ public static class Scenes
 		var rolling = Obj("RollingMachine", heli);
 		rolling.AddComponent<Animation>().clip = new AnimationClip { name = "Rolling" };
 
-		var jeep = Vehicle("Jeep", "Jeep", 0, 2, -4, flash, 3);
-		jeep.Sphere(1.5f);
+		var jeep = Vehicle("Jeep", "Jeep", 0, 1.5f, 2, -4, flash, 3);
 		var drive = jeep.AddComponent<Jeep>();
 		drive.JeepCamera = Child(jeep, "JeepMainCamera");
 		drive.ShootCamera = Child(jeep, "JeepShootCamera");
 		drive.WayPoints = Paths("Jeep", new Vector3(0, 0, 6), new Vector3(0, 0, 40));
 
-		var bike = Vehicle("Bike", "Bike", 4, 3, -4, flash, 4);
-		bike.Sphere(1.5f);
+		var bike = Vehicle("Bike", "Bike", 4, 1.5f, 3, -4, flash, 4);
 		var ride = bike.AddComponent<Bike>();
 		ride.BikeCamera = Child(bike, "BikeMainCamera");
 		ride.ShootCamera = Child(bike, "BikeShootCamera");

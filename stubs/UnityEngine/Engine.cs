@@ -16,7 +16,7 @@ namespace UnityEngine
 		public const float fixedStep = 0.02f;
 		public static readonly List<GameObject> objects = new List<GameObject>();
 		public static bool quit;
-		public static int frameCount;
+		internal static int frameCount;
 		public static int loads;
 		internal static double clock;
 		static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
@@ -113,7 +113,7 @@ namespace UnityEngine
 				else
 				{
 					if (b.enabled) Send(b, "OnDisable");
-					routines.ForEach(r => r.dead |= r.owner == b);
+					routines.ForEach(r => r.dead |= ReferenceEquals(r.owner, b));
 				}
 			}
 			foreach (var t in go.transform.children.ToArray())
@@ -147,7 +147,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls a script's message by name, private ones too, as the engine does; an exception is logged.</summary>
-		public static bool Send(Component c, string message, params object[] args)
+		public static void Send(Component c, string message, params object[] args)
 		{
 			string key = c.GetType().FullName + "." + message + "/" + args.Length;
 			MethodInfo m;
@@ -157,9 +157,7 @@ namespace UnityEngine
 					.FirstOrDefault(x => x.Name == message && x.GetParameters().Length == args.Length);
 				methods[key] = m;
 			}
-			if (m == null) return false;
-			Try(() => m.Invoke(c, args));
-			return true;
+			if (m != null) Try(() => m.Invoke(c, args));
 		}
 
 		static void Try(Action action)
@@ -171,16 +169,15 @@ namespace UnityEngine
 			}
 		}
 
-		internal static Routine Run(MonoBehaviour owner, IEnumerator body, string invoke)
+		internal static void Run(MonoBehaviour owner, IEnumerator body, string invoke)
 		{
 			var r = new Routine { owner = owner, body = body, invoke = invoke };
 			if (Step(r)) routines.Add(r);
-			return r;
 		}
 
 		internal static void CancelInvoke(MonoBehaviour owner, string invoke)
 		{
-			routines.ForEach(r => r.dead |= r.owner == owner && r.invoke == invoke);
+			routines.ForEach(r => r.dead |= ReferenceEquals(r.owner, owner) && r.invoke == invoke);
 		}
 
 		static bool Step(Routine r)
@@ -233,11 +230,6 @@ namespace UnityEngine
 		public override int GetHashCode()
 		{
 			return base.GetHashCode();
-		}
-
-		public override string ToString()
-		{
-			return name + " (" + GetType().Name + ")";
 		}
 
 		/// <summary>Clones an object with its components' field values and its children.</summary>
@@ -491,8 +483,6 @@ namespace UnityEngine
 		public static float timeScale = 1;
 
 		public static float deltaTime { get; internal set; }
-
-		public static float time { get { return (float)Engine.clock; } }
 	}
 
 	public static class Application
