@@ -44,9 +44,9 @@ public static class Scenes
 		return label;
 	}
 
-	static AudioSource Sound(string name, GameObject parent = null)
+	static AudioSource Sound(string name)
 	{
-		return Obj(name, parent).AddComponent<AudioSource>();
+		return Obj(name).AddComponent<AudioSource>();
 	}
 
 	static T[] Blank<T>(string name, int count) where T : Object, new()
