@@ -41,6 +41,8 @@ public static class Host
 		Engine.AddScene("LevelSelection", Scenes.LevelSelection);
 		Engine.AddScene("GamePlay", Scenes.GamePlay);
 		Engine.AddScene("MainMenu", Scenes.Menu);
+		Engine.AddScene("LevelStepper", Scenes.LevelStepper);
+		Engine.AddScene("LevelObjectives", Scenes.LevelObjectives);
 	}
 
 	/// <summary>One command of the player's, then one frame, and one more when a scene loaded (wait N runs N).</summary>
@@ -114,7 +116,7 @@ public static class Host
 		return float.Parse(text, CultureInfo.InvariantCulture);
 	}
 
-	/// <summary>One line of what the screen shows: the scene, the open dialogs and panels, the rest of the screen's parts, the texts.</summary>
+	/// <summary>One line of what the screen shows: the scene, the open dialogs and panels, the rest of the screen's parts, the texts, and on the template level pickers each level's image and lock.</summary>
 	public static string Shows()
 	{
 		Debug.Flush();
@@ -122,7 +124,11 @@ public static class Host
 		var open = live.Where(g => g.name.EndsWith("Dialog") || g.name.EndsWith("Panel")).Select(g => g.name).ToList();
 		var shown = live.Where(g => g.transform.parent != null && g.transform.parent.name == "Canvas" && !open.Contains(g.name) && g.GetComponent<Text>() == null).Select(g => g.name);
 		var texts = live.SelectMany(g => g.GetComponents<Text>()).Select(t => t.name + " \"" + t.text.Replace("\n", " ") + "\"");
+		var levels = (from g in Engine.objects where g.name == "Level_Locked" && g.transform.parent.gameObject.activeInHierarchy
+			let image = g.transform.parent.GetComponent<Image>() let overlay = g.GetComponent<Image>()
+			select g.transform.parent.name + (image != null && image.sprite != null ? " " + image.sprite.name : "") + (g.activeSelf && (overlay == null || overlay.enabled) ? " locked" : "")).ToList();
 		return "[" + Application.loadedLevelName + (Time.timeScale == 0 ? ", time stopped" : "") + "] open: "
-			+ (open.Count == 0 ? "none" : string.Join(", ", open)) + " | shows: " + string.Join(", ", shown) + " | " + string.Join(", ", texts);
+			+ (open.Count == 0 ? "none" : string.Join(", ", open)) + " | shows: " + string.Join(", ", shown) + " | " + string.Join(", ", texts)
+			+ (levels.Count == 0 ? "" : " | levels: " + string.Join(", ", levels));
 	}
 }

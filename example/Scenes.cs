@@ -99,6 +99,37 @@ public static class Scenes
 		levels.loadingImage = Ui("LoadingPanel", canvas, false);
 	}
 
+	/// <summary>The level stepper: one level image with its lock overlay, stepped through ten levels.</summary>
+	public static void LevelStepper()
+	{
+		var canvas = Ui("Canvas", null);
+		var stepper = Obj("LevelManager").AddComponent<UI_LevelManager_Templete2>();
+		stepper.NormalImages = Blank<Sprite>("LevelNormal", 10);
+		stepper.Level_Image_Display = Ui("LevelImage", canvas);
+		stepper.Level_Image_Display.AddComponent<Image>().sprite = stepper.NormalImages[0];
+		Ui("Level_Locked", stepper.Level_Image_Display).AddComponent<Image>();
+		stepper.lockedDialog = Ui("LockedDialog", canvas, false);
+	}
+
+	/// <summary>The level grid: ten level buttons, each with its lock, the level image with its lock and the objective text.</summary>
+	public static void LevelObjectives()
+	{
+		var canvas = Ui("Canvas", null);
+		var grid = Ui("LevelGrid", canvas);
+		var levels = Obj("LevelManager").AddComponent<UI_LevelManager_Templete3>();
+		levels.levelNumbers = new GameObject[10];
+		for (int i = 0; i < 10; i++)
+		{
+			levels.levelNumbers[i] = Ui((i + 1).ToString(), grid);
+			levels.levelNumbers[i].AddComponent<Image>();
+			Ui("Level_Locked", levels.levelNumbers[i]);
+		}
+		levels.Level_Image_Display = Ui("LevelImage", canvas);
+		Ui("Level_Locked", levels.Level_Image_Display, false);
+		levels.Level_Obj_Text = Label("ObjectiveText", canvas).gameObject;
+		levels.lockedDialog = Ui("LockedDialog", canvas, false);
+	}
+
 	static GameObject Bullet(string name, string tag, float radius)
 	{
 		var bullet = Obj(name).At(0, 0, 0, tag);

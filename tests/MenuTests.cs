@@ -12,19 +12,6 @@ public class MenuTests
 		return Regex.Matches(Play.log.ToString(), pattern).Count;
 	}
 
-	static GameObject[] Buttons(int count, GameObject grid)
-	{
-		return Enumerable.Range(1, count).Select(i =>
-		{
-			var button = new GameObject(i.ToString());
-			button.AddComponent<RectTransform>();
-			button.transform.parent = grid.transform;
-			button.AddComponent<Image>();
-			new GameObject("Lock").transform.parent = button.transform;
-			return button;
-		}).ToArray();
-	}
-
 	static bool Locked(string button)
 	{
 		return Play.Find(button).transform.GetChild(0).gameObject.activeSelf;
@@ -125,70 +112,49 @@ public class MenuTests
 	[Fact]
 	public void LevelStepperStepsThroughTenLevelsWithTheirLock()
 	{
-		Play.Start();
+		Play.Start("MainScreen");
 		PlayerPrefs.SetInt("UnLockedLevels", 2);
-		var display = new GameObject("Display");
-		display.AddComponent<Image>();
-		var overlay = new GameObject("Level_Locked");
-		overlay.transform.parent = display.transform;
-		overlay.AddComponent<Image>();
-		var stepper = new GameObject("Stepper").AddComponent<UI_LevelManager_Templete2>();
-		stepper.Level_Image_Display = display;
-		stepper.lockedDialog = new GameObject("LockedDialog");
-		stepper.lockedDialog.SetActive(false);
-		stepper.NormalImages = Enumerable.Range(1, 10).Select(i => new Sprite { name = "Level" + i }).ToArray();
-		Host.Frames(1);
-		Assert.False(overlay.GetComponent<Image>().enabled);
+		Play.Do("Load_Level 5");
+		var overlay = Play.Get<Image>("Level_Locked");
+		Assert.False(overlay.enabled);
 
 		Play.Do("OnBackward", "OnForward");
 		Assert.Equal(2, PlayerPrefs.GetInt("LevelNo"));
-		Assert.Equal("Level2", display.GetComponent<Image>().sprite.name);
-		Assert.False(overlay.GetComponent<Image>().enabled);
+		Assert.Equal("LevelNormal2", Play.Get<Image>("LevelImage").sprite.name);
+		Assert.False(overlay.enabled);
 		Play.Do("OnForward", "OnSelect");
-		Assert.True(overlay.GetComponent<Image>().enabled);
-		Assert.True(stepper.lockedDialog.activeSelf);
+		Assert.True(overlay.enabled);
+		Assert.True(Play.Open("LockedDialog"));
 		Play.Do("OnOK");
-		Assert.False(stepper.lockedDialog.activeSelf);
+		Assert.False(Play.Open("LockedDialog"));
 		for (int i = 0; i < 9; i++) Play.Do("OnForward");
 		Assert.Equal(10, PlayerPrefs.GetInt("LevelNo"));
 		for (int i = 0; i < 9; i++) Play.Do("OnBackward");
 		Assert.Equal(1, PlayerPrefs.GetInt("LevelNo"));
-		Host.Tap("OnSelect");
-		Host.Frames(1);
+		Play.Do("OnSelect");
 		Assert.Equal("GamePlay", Application.loadedLevelName);
 	}
 
 	[Fact]
 	public void LevelGridShowsObjectivesAndSelectsOnlyUnlockedLevels()
 	{
-		Play.Start();
+		Play.Start("MainScreen");
 		PlayerPrefs.SetInt("UnLockedLevels", 2);
-		var grid = new GameObject("Grid");
-		var display = new GameObject("Display");
-		new GameObject("DisplayLock").transform.parent = display.transform;
-		var levels = new GameObject("Levels").AddComponent<UI_LevelManager_Templete3>();
-		levels.levelNumbers = Buttons(10, grid);
-		levels.Level_Image_Display = display;
-		levels.Level_Obj_Text = new GameObject("Objective");
-		levels.Level_Obj_Text.AddComponent<Text>();
-		levels.lockedDialog = new GameObject("LockedDialog");
-		levels.lockedDialog.SetActive(false);
-		Host.Frames(1);
+		Play.Do("Load_Level 6");
 		Assert.False(Locked("2"));
 		Assert.True(Locked("3"));
 
 		Play.Do("selectLevel 3", "OnSelect");
-		Assert.Equal("Hello This is level three objectives", levels.Level_Obj_Text.GetComponent<Text>().text);
-		Assert.True(display.transform.GetChild(0).gameObject.activeSelf);
-		Assert.True(levels.lockedDialog.activeSelf);
+		Assert.Equal("Hello This is level three objectives", Play.Get<Text>("ObjectiveText").text);
+		Assert.True(Locked("LevelImage"));
+		Assert.True(Play.Open("LockedDialog"));
 		Play.Do("OnOK", "selectLevel 2");
-		Assert.False(levels.lockedDialog.activeSelf);
-		Assert.False(display.transform.GetChild(0).gameObject.activeSelf);
+		Assert.False(Play.Open("LockedDialog"));
+		Assert.False(Locked("LevelImage"));
 		Assert.Equal(2, PlayerPrefs.GetInt("LevelNo"));
 		Play.Do("OnSelect");
 		Assert.Equal("GamePlay", Application.loadedLevelName);
-		Play.Load("LevelSelection");
-		new GameObject("Levels").AddComponent<UI_LevelManager_Templete3>().levelNumbers = Buttons(10, grid);
+		Play.Load("LevelObjectives");
 		Play.Do("OnBack");
 		Assert.Equal("ModeSelection", Application.loadedLevelName);
 	}
