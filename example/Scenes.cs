@@ -76,19 +76,26 @@ public static class Scenes
 		Obj("UI_Manager").AddComponent<UI_Manager>().exitDialog = Ui("ExitDialog", canvas, false);
 	}
 
+	/// <summary>The level buttons, numbered from 1, each with an Image and its lock as child 0.</summary>
+	static GameObject[] LevelButtons(GameObject grid, int count, string lockName)
+	{
+		return Enumerable.Range(1, count).Select(i =>
+		{
+			var button = Ui(i.ToString(), grid);
+			button.AddComponent<Image>();
+			Ui(lockName, button);
+			return button;
+		}).ToArray();
+	}
+
 	public static void LevelSelection()
 	{
 		var canvas = Ui("Canvas", null);
 		var grid = Ui("LevelGrid", canvas);
 		var levels = Obj("LevelManager").AddComponent<UI_LevelManager_Templete1>();
-		levels.levelNumbers = new GameObject[15];
-		for (int i = 0; i < 15; i++)
-		{
-			levels.levelNumbers[i] = Ui((i + 1).ToString(), grid);
-			levels.levelNumbers[i].AddComponent<Image>();
-			Ui("Lock", levels.levelNumbers[i]);
-			Ui("Highlight", levels.levelNumbers[i], false);
-		}
+		levels.levelNumbers = LevelButtons(grid, 15, "Lock");
+		foreach (var button in levels.levelNumbers)
+			Ui("Highlight", button, false);
 		levels.NormalImages = Blank<Sprite>("LevelNormal", 15);
 		levels.PressedImages = Blank<Sprite>("LevelPressed", 15);
 		levels.LargeImages = Blank<Sprite>("LevelLarge", 15);
@@ -117,13 +124,7 @@ public static class Scenes
 		var canvas = Ui("Canvas", null);
 		var grid = Ui("LevelGrid", canvas);
 		var levels = Obj("LevelManager").AddComponent<UI_LevelManager_Templete3>();
-		levels.levelNumbers = new GameObject[10];
-		for (int i = 0; i < 10; i++)
-		{
-			levels.levelNumbers[i] = Ui((i + 1).ToString(), grid);
-			levels.levelNumbers[i].AddComponent<Image>();
-			Ui("Level_Locked", levels.levelNumbers[i]);
-		}
+		levels.levelNumbers = LevelButtons(grid, 10, "Level_Locked");
 		levels.Level_Image_Display = Ui("LevelImage", canvas);
 		Ui("Level_Locked", levels.Level_Image_Display, false);
 		levels.Level_Obj_Text = Label("ObjectiveText", canvas).gameObject;
