@@ -45,7 +45,8 @@ public class Bike : MonoBehaviour {
 			transform.GetComponent<hoMove>().Resume();
 			GameObject heli=GameObject.FindGameObjectWithTag("Helicoptor");
 			FPS.IsInBike=true;
-			BikeCamera.gameObject.GetComponent<AudioSource>().Play();
+			if (!BikeCamera.gameObject.GetComponent<AudioSource>().isPlaying)
+				BikeCamera.gameObject.GetComponent<AudioSource>().Play();
 			BikeCamera.gameObject.GetComponent<Camera>().enabled=true;
 			FPS.IsInVehicle=true;
 			BikeCamera.gameObject.GetComponent<Camera>().enabled=false;

@@ -214,15 +214,15 @@ public class FPS : MonoBehaviour
 			JoyStic.gameObject.SetActive (false);
 			if (IsInVehicle) {
 
-				CrossHairWhite.gameObject.SetActive (true);
-				CrossHairRed.gameObject.SetActive (true);
+				CrossHairWhite.gameObject.SetActive (!IsEnemyFront);
+				CrossHairRed.gameObject.SetActive (IsEnemyFront);
 
 				BikeFireButton.gameObject.SetActive (true);
 			} else {
 				CrossHairWhite.gameObject.SetActive (false);
 				CrossHairRed.gameObject.SetActive (false);
 
-				HelicoptorFireButton.gameObject.SetActive (false);
+				BikeFireButton.gameObject.SetActive (false);
 			}
 			JeepFireButton.gameObject.SetActive (false);
 			HelicoptorFireButton.gameObject.SetActive (false);
@@ -241,15 +241,15 @@ public class FPS : MonoBehaviour
 			JoyStic.gameObject.SetActive (false);
 			if (IsInVehicle) {
 
-				CrossHairWhite.gameObject.SetActive (true);
-				CrossHairRed.gameObject.SetActive (true);
+				CrossHairWhite.gameObject.SetActive (!IsEnemyFront);
+				CrossHairRed.gameObject.SetActive (IsEnemyFront);
 
 				JeepFireButton.gameObject.SetActive (true);
 			} else {
 				CrossHairWhite.gameObject.SetActive (false);
 				CrossHairRed.gameObject.SetActive (false);
 
-				HelicoptorFireButton.gameObject.SetActive (false);
+				JeepFireButton.gameObject.SetActive (false);
 			}
 			BikeFireButton.gameObject.SetActive (false);
 			HelicoptorFireButton.gameObject.SetActive (false);

@@ -61,8 +61,8 @@ public class HeliCoptor : MonoBehaviour {
 			this.ShootCamera.gameObject.GetComponent<Camera>().enabled=true;
 			StartCoroutine ( AfterTime(4)  );
 		}
-		else{
-			// Stops the animation every frame while no resume is pending.
+		else if (!FPS.IsInHelicoptor){
+			// Stops the animation every frame until the ride starts.
 			transform.GetComponent <Animation>().Stop ();
 		}
 

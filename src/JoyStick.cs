@@ -23,7 +23,7 @@ public class JoyStick : MonoBehaviour {
 	}
 
 	void Update () {
-		Player.GetComponent<CharacterController>().SimpleMove( transform.TransformDirection( Vector3.forward ) * CnControls.CnInputManager.GetAxis("Vertical") * 70 * Time.deltaTime );
+		Player.GetComponent<CharacterController>().SimpleMove( transform.TransformDirection( Vector3.forward ) * CnControls.CnInputManager.GetAxis("Vertical") * 70 * Time.fixedDeltaTime );
 
 	
 		// Dead zone: stick values strictly between -0.2 and 0.2 count as idle.
@@ -42,9 +42,12 @@ public class JoyStick : MonoBehaviour {
 			} else if (FPS.running) {
 					// Running adds this move on top of the walk move above, so the total forward
 					// factor is 70 + 130 = 200.
-					Player.GetComponent<CharacterController>().SimpleMove( transform.TransformDirection( Vector3.forward ) * CnControls.CnInputManager.GetAxis("Vertical") * 130 * Time.deltaTime );
+					Player.GetComponent<CharacterController>().SimpleMove( transform.TransformDirection( Vector3.forward ) * CnControls.CnInputManager.GetAxis("Vertical") * 130 * Time.fixedDeltaTime );
 				Player.transform.GetComponent<Animation>().CrossFade("running", 0.1f);
 				HeroCamera.gameObject.GetComponent<AudioSource>().clip = running;
+				if (!HeroCamera.gameObject.GetComponent<AudioSource>().isPlaying) {
+					HeroCamera.gameObject.GetComponent<AudioSource>().Play();
+				}
 			}
 			else {
 				Player.transform.GetComponent<Animation> ().CrossFade ("walk", 0.1f);

@@ -36,6 +36,8 @@ public GameObject exitDialog;
     }
     public void FreeDriveMode()
     {
+        if (PlayerPrefs.GetInt("LevelNo") == 0)
+            PlayerPrefs.SetInt("LevelNo", 1);
         Application.LoadLevel("GamePlay");
 
     }

@@ -12,7 +12,7 @@ public class raycast : MonoBehaviour {
 		// Update is called once per frame
 	void Update () {
 		Vector3 fwd = transform.TransformDirection(Vector3.forward);
-		// A ray that hits nothing leaves the flag unchanged.
+		// A ray that hits nothing clears the flag.
 		if(Physics.Raycast(transform.position, fwd,out hit,Mathf.Infinity)){
 			if (hit.collider.tag == "EnemyCollider") {
 				FPS.IsEnemyFront=true;
@@ -35,6 +35,9 @@ public class raycast : MonoBehaviour {
 			}
 				
 			}
+		else{
+			FPS.IsEnemyFront=false;
+		}
 			
 		}
 	}

@@ -256,6 +256,7 @@ public class CombatTests
 		Assert.True(Play.Open("HelicopterFireButton"));
 		Play.Do("wait 10");
 		Assert.True(heli.position.z > from.z);
+		Assert.Equal("Rotor", Play.Get<Animation>("Heli").playing);
 		Assert.Equal(Sin(40), (Quaternion.Inverse(heli.rotation) * Play.Find("HeliShootCamera").transform.forward).x, 3);
 
 		foreach (var ride in new[] { "11 Bike 1 1", "14 Jeep 4 2" })

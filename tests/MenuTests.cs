@@ -68,8 +68,8 @@ public class MenuTests
 	[Fact]
 	public void TemplateMenuButtonsLoadTheirScenes()
 	{
-		Play.Start(null, 1);
-		foreach (var step in new[] { "PlayButton_MainMenu ModeSelection", "CareerMode LevelSelection", "FreeDriveMode GamePlay", "ModeSelection_Back MainMenu" })
+		Play.Start();
+		foreach (var step in new[] { "FreeDriveMode GamePlay", "PlayButton_MainMenu ModeSelection", "CareerMode LevelSelection", "ModeSelection_Back MainMenu" })
 		{
 			Play.Load("ModeSelection");
 			Play.Do(step.Split(' ')[0]);
@@ -78,6 +78,7 @@ public class MenuTests
 		Play.Do("escape", "MoreApps");
 		Assert.True(Play.Open("ExitDialog"));
 		Assert.Equal(1, Count("more Apps button"));
+		Assert.DoesNotContain("Exception", Play.log.ToString());
 	}
 
 	[Fact]

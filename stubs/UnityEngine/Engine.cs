@@ -482,6 +482,8 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1;
 
+		public const float fixedDeltaTime = Engine.fixedStep;
+
 		public static float deltaTime { get; internal set; }
 	}
 
