@@ -57,7 +57,7 @@ public class EnemyBulletCollision : MonoBehaviour {
 			{
 				Debug.Log("Hits on Leg");
 				// With gun 0, a leg hit removes all remaining health; other guns remove 50.
-				if(GunSelectionInGame.CurrentSeelctedGun==0)
+				if(GunSelectionInGame.CurrentSelectedGun==0)
 				{
 					col.transform.GetComponent<Health>().health -= col.transform.GetComponent<Health>().health;
 				}

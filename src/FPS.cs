@@ -335,11 +335,11 @@ public class FPS : MonoBehaviour
 
 				JoyStic.gameObject.SetActive (false);
 				// Only gun 0 offers zoom; the other gun is hidden so the two never show together.
-				if (GunSelectionInGame.CurrentSeelctedGun == 0) {
+				if (GunSelectionInGame.CurrentSelectedGun == 0) {
 					Zoom.gameObject.SetActive (true);
 					Gun [1].gameObject.SetActive (false);
 				}
-				if (GunSelectionInGame.CurrentSeelctedGun == 1) {
+				if (GunSelectionInGame.CurrentSelectedGun == 1) {
 					Zoom.gameObject.SetActive (false);
 					Gun [0].gameObject.SetActive (false);
 				}
@@ -364,11 +364,11 @@ public class FPS : MonoBehaviour
 			Scope.SetActive (false);
 			if (FirstPersonController) {
 
-				if (GunSelectionInGame.CurrentSeelctedGun == 0) {
+				if (GunSelectionInGame.CurrentSelectedGun == 0) {
 					Gun[1].gameObject.SetActive(false);
 					Gun [0].gameObject.SetActive (true);
 				}
-				if (GunSelectionInGame.CurrentSeelctedGun == 1) {
+				if (GunSelectionInGame.CurrentSelectedGun == 1) {
 					Gun[0].gameObject.SetActive(false);
 					Gun [1].gameObject.SetActive (true);
 				}

@@ -48,7 +48,7 @@ public class GameManager : MonoBehaviour {
 		Debug.Log("GameManager StartCalled From Scene: "+Application.loadedLevelName);
 		Debug.Log("Initilizing GameManager");
 		
-		LoadPersistantProperites();	
+		LoadPersistentProperties();	
 	
 	}
 	
@@ -57,7 +57,7 @@ public class GameManager : MonoBehaviour {
 	}
 	
 	
-	private void LoadPersistantProperites()
+	private void LoadPersistentProperties()
 	{
 		Debug.Log("Loading Persistant Properites of GameManger");
 		// Falls back to GameConfigurations.UnlockedLevelsAtStart when nothing has been stored yet.
@@ -93,7 +93,7 @@ public class GameManager : MonoBehaviour {
 		set{ _levelNumber=value; }
 	}
 	
-	public int VeichleNumber
+	public int VehicleNumber
 	{
 		get{return _vehicleNumber;}
 		set{ _vehicleNumber=value; }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class GunSelectionInGame : MonoBehaviour
 {
-	public static byte CurrentSeelctedGun = 0;
+	public static byte CurrentSelectedGun = 0;
 
 	void Start ()
 	{
@@ -17,10 +17,10 @@ public class GunSelectionInGame : MonoBehaviour
 	/// </summary>
 	public void ChangeGun ()
 	{
-		if (CurrentSeelctedGun == 0) {
-			CurrentSeelctedGun = 1;
-		} else if (CurrentSeelctedGun == 1) {
-			CurrentSeelctedGun = 0;
+		if (CurrentSelectedGun == 0) {
+			CurrentSelectedGun = 1;
+		} else if (CurrentSelectedGun == 1) {
+			CurrentSelectedGun = 0;
 		}
 
 	}

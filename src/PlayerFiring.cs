@@ -134,7 +134,7 @@ public class PlayerFiring : MonoBehaviour {
 				}
 
 				else{
-				if (GunSelectionInGame.CurrentSeelctedGun == 0) {
+				if (GunSelectionInGame.CurrentSelectedGun == 0) {
 					GameObject BulleteInstance = Instantiate (Bulleteprefab, spooner.transform.position, spooner.transform.rotation) as GameObject; //Clone the gameObject Bullet. 
 					BulleteInstance.GetComponent<Rigidbody>().AddForce(spooner.transform.forward* Speed);
 					BulleteInstance.gameObject.GetComponent<EnemyBulletCollision>().FireFromHero = 1;
@@ -155,7 +155,7 @@ public class PlayerFiring : MonoBehaviour {
 						FPS.RewardedVideoSeen =true;
 					}
 				}
-				else if (GunSelectionInGame.CurrentSeelctedGun == 1) {
+				else if (GunSelectionInGame.CurrentSelectedGun == 1) {
 					GameObject BulleteInstance = Instantiate (Bulleteprefab, spooner.transform.position, spooner.transform.rotation) as GameObject; //Clone the gameObject Bullet. 
 					BulleteInstance.GetComponent<Rigidbody>().AddForce(spooner.transform.forward* Speed);
 					Destroy (BulleteInstance, 10);

@@ -19,7 +19,7 @@ public class TouchInput : MonoBehaviour {
 	Touch _touch;
 	public int touchIndex;
 	private bool switchedBikeCamera;
-	private bool mouseDonw;
+	private bool mouseDown;
 	private float offsetX;
 	private float offsetY;
 	private float XrotationSpeed = 1.0f;
@@ -160,17 +160,17 @@ public class TouchInput : MonoBehaviour {
 		XrotationSpeed = 0.06f;
 		YrotationSpeed = 0.06f;
 		if (Input.GetMouseButtonDown (0)) {
-			mouseDonw = true;
+			mouseDown = true;
 			offsetX = Input.mousePosition.x;
 			offsetY = Input.mousePosition.y;
 		}
 		if (Input.GetMouseButtonUp (0)) {
-			mouseDonw = false;
+			mouseDown = false;
 			offsetX = 0f;
 			offsetY = 0f;
 		}
 	    
-		if (mouseDonw) {
+		if (mouseDown) {
 			// Adds the distance from the press point every frame the button is held, so holding
 			// still away from that point keeps turning.
 			rotationX += (Input.mousePosition.x - offsetX) * XrotationSpeed;

@@ -189,7 +189,7 @@ public class CombatTests
 		var head = Shoot("hero", Play.Find("Enemy1").transform.GetChild(1).position);
 		Shoot("hero", Play.Find("Enemy2").transform.GetChild(2).position);
 		Shoot("hero", Play.Find("Enemy3").transform.position);
-		GunSelectionInGame.CurrentSeelctedGun = 1;
+		GunSelectionInGame.CurrentSelectedGun = 1;
 		Shoot("hero", Play.Find("Enemy4").transform.position);
 		var onJeep = Shoot("hero", Play.Find("EnemyJeep").transform.position);
 		var onWall = Shoot("hero", Play.Find("ProtectorWall").transform.position);

@@ -23,7 +23,7 @@ static class Play
 		mainMenu.firstTime = mainMenu.fromMainMenu = false;
 		FPS.showUserREWARDEDVideo = true;
 		FPS.running = FPS.IsEnemyFront = false;
-		GunSelectionInGame.CurrentSeelctedGun = 0;
+		GunSelectionInGame.CurrentSelectedGun = 0;
 		levelSelection.CurrentArea = 0;
 		levelSelection.switchLocation = false;
 		log = new StringWriter();
