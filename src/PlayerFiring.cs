@@ -51,11 +51,11 @@ public class PlayerFiring : MonoBehaviour {
 		if (fire) {
 			if (isFiring) {
 				if (FPS.IsInHelicoptor){
-					GameObject BulleteInstance2 = Instantiate (Bulleteprefab, spoonerHelicoptor.transform.position, spoonerHelicoptor.transform.rotation) as GameObject; //Clone the gameObject Bullet. 
-					BulleteInstance2.GetComponent<Rigidbody>().AddForce(spoonerHelicoptor.transform.forward* Speed);
-					BulleteInstance2.gameObject.GetComponent<EnemyBulletCollision>().FireFromHero = 1;
+					GameObject BulleteInstance = Instantiate (Bulleteprefab, spoonerHelicoptor.transform.position, spoonerHelicoptor.transform.rotation) as GameObject; //Clone the gameObject Bullet. 
+					BulleteInstance.GetComponent<Rigidbody>().AddForce(spoonerHelicoptor.transform.forward* Speed);
+					BulleteInstance.gameObject.GetComponent<EnemyBulletCollision>().FireFromHero = 1;
 					// Bullets remove themselves after 10 seconds if nothing else destroyed them.
-					Destroy (BulleteInstance2, 10);
+					Destroy (BulleteInstance, 10);
 					isFiring = false;
 					// Flash slots: 0 gun 1, 1 gun 0, 2 helicopter, 3 jeep, 4 bike. MuzzelFlashTime
 					// touches all five, so the array needs at least five entries.
@@ -81,10 +81,10 @@ public class PlayerFiring : MonoBehaviour {
 
 
 				else if (FPS.IsInJeep){
-					GameObject BulleteInstance2 = Instantiate (Bulleteprefab, spoonerJeep.transform.position, spoonerJeep.transform.rotation) as GameObject; //Clone the gameObject Bullet. 
-					BulleteInstance2.GetComponent<Rigidbody>().AddForce(spoonerJeep.transform.forward* Speed);
-					BulleteInstance2.gameObject.GetComponent<EnemyBulletCollision>().FireFromHero = 1;
-					Destroy (BulleteInstance2, 10);
+					GameObject BulleteInstance = Instantiate (Bulleteprefab, spoonerJeep.transform.position, spoonerJeep.transform.rotation) as GameObject; //Clone the gameObject Bullet. 
+					BulleteInstance.GetComponent<Rigidbody>().AddForce(spoonerJeep.transform.forward* Speed);
+					BulleteInstance.gameObject.GetComponent<EnemyBulletCollision>().FireFromHero = 1;
+					Destroy (BulleteInstance, 10);
 					isFiring = false;
 					MuzzelFlash [3].gameObject.SetActive (true);
 					StartCoroutine(MuzzelFlashTime(0.2f));
@@ -108,10 +108,10 @@ public class PlayerFiring : MonoBehaviour {
 				}
 
 				else if (FPS.IsInBike){
-					GameObject BulleteInstance2 = Instantiate (Bulleteprefab, spnoorBike.transform.position, spnoorBike.transform.rotation) as GameObject; //Clone the gameObject Bullet. 
-					BulleteInstance2.GetComponent<Rigidbody>().AddForce(spnoorBike.transform.forward* Speed);
-					BulleteInstance2.gameObject.GetComponent<EnemyBulletCollision>().FireFromHero = 1;
-					Destroy (BulleteInstance2, 10);
+					GameObject BulleteInstance = Instantiate (Bulleteprefab, spnoorBike.transform.position, spnoorBike.transform.rotation) as GameObject; //Clone the gameObject Bullet. 
+					BulleteInstance.GetComponent<Rigidbody>().AddForce(spnoorBike.transform.forward* Speed);
+					BulleteInstance.gameObject.GetComponent<EnemyBulletCollision>().FireFromHero = 1;
+					Destroy (BulleteInstance, 10);
 					isFiring = false;
 					MuzzelFlash [4].gameObject.SetActive (true);
 					StartCoroutine(MuzzelFlashTime(0.2f));

@@ -12,9 +12,9 @@ public class TimedDisable : MonoBehaviour {
 		StartCoroutine(timedAction(_delay));
 	}
 
-	IEnumerator timedAction(float m_delay)
+	IEnumerator timedAction(float delay)
 	{
-		yield return new WaitForSeconds(m_delay);
+		yield return new WaitForSeconds(delay);
 		gameObject.SetActive(false);
 	}
 

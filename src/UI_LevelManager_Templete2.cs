@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// Single-image level picker that steps through levels 1 to 10 with forward and back buttons.
 /// </summary>
 public class UI_LevelManager_Templete2 : MonoBehaviour {
-	private int temp;
+	private int levelIndex;
 	public GameObject lockedDialog;
 	public GameObject Level_Image_Display;
 	public Sprite[] NormalImages;
@@ -27,13 +27,12 @@ public class UI_LevelManager_Templete2 : MonoBehaviour {
 	
 	public void OnForward ()
 	{
-		// Capped at level 10, so NormalImages needs at least 10 sprites; temp is the zero-based
-		// index.
+		// Capped at level 10, so NormalImages needs at least 10 sprites.
 		if (PlayerPrefs.GetInt("LevelNo") < 10) {
 			PlayerPrefs.SetInt("LevelNo",PlayerPrefs.GetInt("LevelNo") + 1);
-			temp = PlayerPrefs.GetInt("LevelNo") - 1;
+			levelIndex = PlayerPrefs.GetInt("LevelNo") - 1;
 		
-			Level_Image_Display.GetComponent<Image>().sprite = NormalImages[temp];
+			Level_Image_Display.GetComponent<Image>().sprite = NormalImages[levelIndex];
 			LevelLock();
 		}
 	}
@@ -42,9 +41,9 @@ public class UI_LevelManager_Templete2 : MonoBehaviour {
 	{
 		if (PlayerPrefs.GetInt("LevelNo") > 1) {
 			PlayerPrefs.SetInt("LevelNo",PlayerPrefs.GetInt("LevelNo") - 1);
-			temp = PlayerPrefs.GetInt("LevelNo") - 1;
+			levelIndex = PlayerPrefs.GetInt("LevelNo") - 1;
 		
-			Level_Image_Display.GetComponent<Image>().sprite = NormalImages[temp];
+			Level_Image_Display.GetComponent<Image>().sprite = NormalImages[levelIndex];
 			LevelLock();
 		}
 	}

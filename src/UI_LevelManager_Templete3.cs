@@ -14,7 +14,7 @@ public class UI_LevelManager_Templete3 : MonoBehaviour {
 	/// <summary>
 	/// Starts at 1, so OnSelect before any click checks the first level.
 	/// </summary>
-	private int temp = 1;
+	private int selectedLevel = 1;
 	
 	/// <summary>
 	/// One entry per button, indexed by sibling order.
@@ -45,10 +45,10 @@ public class UI_LevelManager_Templete3 : MonoBehaviour {
 	public void selectLevel(Image clickedLevel)
 	{
 		// Sibling order defines the level number: index 0 is level 1.
-		temp = clickedLevel.transform.GetSiblingIndex() + 1;
-		PlayerPrefs.SetInt("LevelNo",temp);
+		selectedLevel = clickedLevel.transform.GetSiblingIndex() + 1;
+		PlayerPrefs.SetInt("LevelNo",selectedLevel);
         Level_Obj_Text.GetComponent<Text>().text = obj_Text[clickedLevel.transform.GetSiblingIndex()];
-		if (temp <= PlayerPrefs.GetInt("UnLockedLevels"))
+		if (selectedLevel <= PlayerPrefs.GetInt("UnLockedLevels"))
 		{
 			// Child 0 of the clicked button is its lock overlay. It is shown or hidden again to
 			// match UnLockedLevels.
@@ -64,7 +64,7 @@ public class UI_LevelManager_Templete3 : MonoBehaviour {
 	public void OnSelect()
 	{
 		// The level is playable only when the selected button's overlay is hidden.
-		if(!levelNumbers[temp -1].transform.GetChild(0).transform.gameObject.activeSelf)
+		if(!levelNumbers[selectedLevel -1].transform.GetChild(0).transform.gameObject.activeSelf)
 		{
 			Application.LoadLevel("GamePlay");
 		}else{
