@@ -43,7 +43,6 @@ public class Bike : MonoBehaviour {
 		if(ContinueAnimation)
 		{
 			transform.GetComponent<hoMove>().Resume();
-			GameObject heli=GameObject.FindGameObjectWithTag("Helicoptor");
 			FPS.IsInBike=true;
 			if (!BikeCamera.gameObject.GetComponent<AudioSource>().isPlaying)
 				BikeCamera.gameObject.GetComponent<AudioSource>().Play();

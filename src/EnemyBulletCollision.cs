@@ -13,7 +13,6 @@ public class EnemyBulletCollision : MonoBehaviour {
 	
 	RaycastHit hit;
 	Vector3 sphereCastPosition = gameObject.transform.position;
-	float range = 0;
 	
 	if (Physics.SphereCast (sphereCastPosition, 10, transform.forward, out hit, 1))
 	{

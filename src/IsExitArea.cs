@@ -7,7 +7,6 @@ using UnityEngine;
 public class IsExitArea : MonoBehaviour {
 
 	public EnemyFiring[] fire;
-	bool WasInArea=true;
 	void Start () {
 	
 	}

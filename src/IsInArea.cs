@@ -1,7 +1,6 @@
 using UnityEngine;
 
 public class IsInArea : MonoBehaviour {
-	bool WasInArea=false; 
 	public EnemyFiring[] fire;
 	public int ThisArea;
 	void Start () {

@@ -18,7 +18,6 @@ public class TouchInput : MonoBehaviour {
 
 	Touch _touch;
 	public int touchIndex;
-	private bool switchedBikeCamera;
 	private bool mouseDown;
 	private float offsetX;
 	private float offsetY;
