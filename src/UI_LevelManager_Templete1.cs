@@ -28,7 +28,7 @@ public class UI_LevelManager_Templete1 : MonoBehaviour {
         // GetInt returns 0 for a missing key, so a first run starts with one unlocked level.
         if (PlayerPrefs.GetInt("UnLockedLevels") == 0)
         {
-            PlayerPrefs.SetInt("UnLockedLevels",1);
+            PlayerPrefs.SetInt("UnLockedLevels",GameConfigurations.UnlockedLevelsAtStart);
         }
         if (PlayerPrefs.GetInt("LevelNo") <= PlayerPrefs.GetInt("UnLockedLevels"))
         {

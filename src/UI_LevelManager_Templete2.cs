@@ -15,7 +15,7 @@ public class UI_LevelManager_Templete2 : MonoBehaviour {
         PlayerPrefs.SetInt("LevelNo", 1);
         if (PlayerPrefs.GetInt("UnLockedLevels") == 0)
         {
-            PlayerPrefs.SetInt("UnLockedLevels",1);
+            PlayerPrefs.SetInt("UnLockedLevels",GameConfigurations.UnlockedLevelsAtStart);
         }
         if (PlayerPrefs.GetInt("UnLockedLevels") >= PlayerPrefs.GetInt("LevelNo"))
 		{

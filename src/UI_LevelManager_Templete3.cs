@@ -34,7 +34,7 @@ public class UI_LevelManager_Templete3 : MonoBehaviour {
         PlayerPrefs.SetInt("LevelNo", 1);
         if (PlayerPrefs.GetInt("UnLockedLevels") == 0)
         {
-            PlayerPrefs.SetInt("UnLockedLevels",1);
+            PlayerPrefs.SetInt("UnLockedLevels",GameConfigurations.UnlockedLevelsAtStart);
         }
 		for (int i = 0; i < PlayerPrefs.GetInt("UnLockedLevels") ; i++)
 		{
